@@ -1,0 +1,109 @@
+using UnityEngine;
+using deVoid.Utils;
+using UnityEngine.UI;
+using InputSimulatorStuff;
+
+
+public class PlayerPower : MonoBehaviour
+{
+    public static bool Fire;
+    public static bool Beam;
+    public static bool Eye;
+    public static bool Life;
+    public static bool SlowMo;
+    public static bool Ufo;
+    public static bool Skull;
+
+    public GameObject BeamPower;
+    bool refill = true;
+    void Update()
+    {
+        if (PlayerPrefs.GetInt("GameOver") == 0)
+        {
+            bool[] moo = FindObjectOfType<TexAnimHandler>().Powers;
+
+            Fire = moo[0];
+            Beam = moo[1];
+            Eye = moo[2];
+            Life = moo[3];
+            Ufo = moo[4];
+            SlowMo = moo[5];
+            Skull = moo[6];
+
+            if (Camera.main.GetComponent<gamemanager>().GameStarted && Eye == true)
+            {
+                GameObject[] ball = GameObject.FindGameObjectsWithTag("Player");
+                PlayerPrefs.SetInt("Life", ball.Length);
+
+                if (ball.Length == 1)
+                {
+                    GameObject.Find("Power Bar").transform.FindChild("1").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("2").gameObject.SetActive(false);
+                    GameObject.Find("Power Bar").transform.FindChild("3").gameObject.SetActive(false);
+                    GameObject.Find("Power Bar").transform.FindChild("4").gameObject.SetActive(false);
+                    GameObject.Find("Power Bar").transform.FindChild("5").gameObject.SetActive(false);
+                    GameObject.Find("Power Bar").transform.FindChild("6").gameObject.SetActive(false);
+                }
+                else
+                if (ball.Length == 2)
+                {
+                    GameObject.Find("Power Bar").transform.FindChild("1").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("2").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("3").gameObject.SetActive(false);
+                    GameObject.Find("Power Bar").transform.FindChild("4").gameObject.SetActive(false);
+                    GameObject.Find("Power Bar").transform.FindChild("5").gameObject.SetActive(false);
+                    GameObject.Find("Power Bar").transform.FindChild("6").gameObject.SetActive(false);
+                }
+                else
+                if (ball.Length == 3)
+                {
+                    GameObject.Find("Power Bar").transform.FindChild("1").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("2").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("3").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("4").gameObject.SetActive(false);
+                    GameObject.Find("Power Bar").transform.FindChild("5").gameObject.SetActive(false);
+                    GameObject.Find("Power Bar").transform.FindChild("6").gameObject.SetActive(false);
+                }
+                else
+                if (ball.Length == 4)
+                {
+                    GameObject.Find("Power Bar").transform.FindChild("1").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("2").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("3").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("4").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("5").gameObject.SetActive(false);
+                    GameObject.Find("Power Bar").transform.FindChild("6").gameObject.SetActive(false);
+                }
+                else
+                if (ball.Length == 5)
+                {
+                    GameObject.Find("Power Bar").transform.FindChild("1").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("2").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("3").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("4").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("5").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("6").gameObject.SetActive(false);
+                }
+                else
+                if (ball.Length == 6)
+                {
+                    GameObject.Find("Power Bar").transform.FindChild("1").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("2").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("3").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("4").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("5").gameObject.SetActive(true);
+                    GameObject.Find("Power Bar").transform.FindChild("6").gameObject.SetActive(true);
+                }
+                else
+                {
+                    GameObject.Find("Power Bar").transform.FindChild("1").gameObject.SetActive(false);
+                    GameObject.Find("Power Bar").transform.FindChild("2").gameObject.SetActive(false);
+                    GameObject.Find("Power Bar").transform.FindChild("3").gameObject.SetActive(false);
+                    GameObject.Find("Power Bar").transform.FindChild("4").gameObject.SetActive(false);
+                    GameObject.Find("Power Bar").transform.FindChild("5").gameObject.SetActive(false);
+                    GameObject.Find("Power Bar").transform.FindChild("6").gameObject.SetActive(false);
+                }
+            }
+        }
+    }
+}

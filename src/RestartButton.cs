@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RestartButton : MonoBehaviour
+{
+    void OnMouseDown()
+    {
+        Application.LoadLevel(Application.loadedLevel);
+    }
+}
