@@ -1,0 +1,36 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A fresh launch through the host, as a player starts the game, and the host's commands.</summary>
+static class Game
+{
+    /// <summary>Forgets the engine's state, PlayerPrefs (unless prefsFile keeps them) and the
+    /// scripts' static fields, seeds Random, loads scene and runs its first frame.</summary>
+    public static void Launch(int scene = 0, int seed = 1, string prefsFile = null)
+    {
+        Engine.Reset();
+        if (prefsFile != null) Engine.UsePrefsFile(prefsFile);
+        typeof(DontDestroySetUP).GetField("created", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+        PlayerPower.Fire = PlayerPower.Beam = PlayerPower.Eye = PlayerPower.Life = PlayerPower.SlowMo = PlayerPower.Ufo = PlayerPower.Skull = false;
+        EndMousePosition.Connecting = false;
+        Random.InitState(seed);
+        Host.Register();
+        Engine.LoadScene(scene);
+        Engine.Step();
+    }
+
+    public static void Do(params string[] commands)
+    {
+        foreach (string command in commands) Host.Run(command);
+    }
+
+    public static GameObject Find(string name) => Host.Find(name);
+    public static T Get<T>(string name) => Host.Find(name).GetComponent<T>();
+    public static int Pref(string key) => PlayerPrefs.GetInt(key);
+    public static string Text(string name) => Get<UnityEngine.UI.Text>(name).text;
+    public static bool On(string name) => Host.Find(name) is GameObject go && go.activeInHierarchy;
+    public static void NoExceptions() => Assert.Empty(Engine.Exceptions);
+}
