@@ -72,7 +72,7 @@ public class BoostAI : MonoBehaviour {
     {
         if(GameObject.Find("Player") != null) { 
             Vector2 boost = new Vector2(transform.position.x, 0);
-            Vector2 player = new Vector2(GameObject.Find("Player").transform.position.y, 0);
+            Vector2 player = new Vector2(GameObject.Find("Player").transform.position.x, 0);
             Distance = Vector2.Distance(boost, player);
 
             // The sideways attack triggers within 3.8 units; the vertical ones wait until 2.

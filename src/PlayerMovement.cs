@@ -83,7 +83,7 @@ public class PlayerMovement : MonoBehaviour
         {
             boost = true;
             StartCoroutine("boostKillElectricity");
-            if (this.gameObject.transform.root.gameObject.name != "EyeClone")
+            if (this.gameObject.transform.root.gameObject.name != "EyeClone(Clone)")
             {
                 GameObject.Find("Power Bar").GetComponent<Image>().fillAmount = GameObject.Find("Power Bar").GetComponent<Image>().fillAmount - 0.4f;
             }
@@ -523,7 +523,7 @@ public class PlayerMovement : MonoBehaviour
                         }
                         else
                         {
-                            if (this.gameObject.name == "Electricity")
+                            if (col.gameObject.name == "Electricity")
                             {
 
                                 if(Boostkill){

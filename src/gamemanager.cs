@@ -249,6 +249,9 @@ public class gamemanager : MonoBehaviour {
                         Restart ();
                        
                 }  
+                if (CFInput.GetKeyDown (KeyCode.Escape)) {
+                        Pause ();
+                }
                
                 //Clean up the game UI on game over
                 if (PlayerPrefs.GetInt ("GameOver") == 1) {
@@ -435,13 +438,13 @@ public class gamemanager : MonoBehaviour {
         }
        
         void SfxON() {
- 
+			PlayerPrefs.SetInt ("Sounds", 0);
+			AudioListener.volume = 1;
         }
  
         void SfxOFF() {
-               
-                    
-               
+			PlayerPrefs.SetInt ("Sounds", 1);
+			AudioListener.volume = 0;
         }
 
 

@@ -27,6 +27,13 @@ static class Game
         foreach (string command in commands) Host.Run(command);
     }
 
+    /// <summary>Starts level (0 endless, 100 Extreme) from the menu and, 2 s in, closes the controls
+    /// tutorial that the first run opens.</summary>
+    public static void Play(int level)
+    {
+        Do("call \"Main Camera\" StartGame " + level, "wait 2", "call \"Main Camera\" Continue");
+    }
+
     public static GameObject Find(string name) => Host.Find(name);
     public static T Get<T>(string name) => Host.Find(name).GetComponent<T>();
     public static int Pref(string key) => PlayerPrefs.GetInt(key);
