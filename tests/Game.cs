@@ -34,6 +34,23 @@ static class Game
         Do("call \"Main Camera\" StartGame " + level, "wait 2", "call \"Main Camera\" Continue");
     }
 
+    /// <summary>Runs frames until an object of that name is active (Spectrum spawns them).</summary>
+    public static GameObject WaitFor(string name, float seconds = 40)
+    {
+        for (int i = 0; i < seconds * 60 && GameObject.Find(name) == null; i++) Engine.Step();
+        return GameObject.Find(name) ?? throw new Xunit.Sdk.XunitException(name + " never came");
+    }
+
+    /// <summary>Plays endless runs until the diamonds reach count, then goes home to the menu.</summary>
+    public static void Earn(int count)
+    {
+        Play(0);
+        while (Pref("Diamonds") < count) Engine.Step();
+        Do("call \"Main Camera\" Home", "wait 0.1");
+    }
+
+    public static bool Played(string clip) => Get<AudioSource>("Main Camera").played.Exists(c => c.name == clip);
+
     public static GameObject Find(string name) => Host.Find(name);
     public static T Get<T>(string name) => Host.Find(name).GetComponent<T>();
     public static int Pref(string key) => PlayerPrefs.GetInt(key);

@@ -71,12 +71,4 @@ public class MendTests
         Assert.Contains(Engine.Lines, l => l.Contains("ESCAPE"));
         NoExceptions();
     }
-
-    /// <summary>Plays endless runs until the diamonds reach count, then goes home to the menu.</summary>
-    public static void Earn(int count)
-    {
-        Play(0);
-        while (Pref("Diamonds") < count) Engine.Step();
-        Do("call \"Main Camera\" Home", "wait 0.1");
-    }
 }
