@@ -133,6 +133,8 @@ public static class Host
         s.AppendLine(Path(go) + ": " + (go.activeSelf ? "on" : "off") + (go.activeInHierarchy ? "" : " (inactive in the hierarchy)") + ", tag " + go.tag + ", at " + go.transform.position);
         if (go.GetComponent<Text>() is Text text) s.AppendLine("  text \"" + text.text + "\"");
         if (go.GetComponent<Image>() is Image image) s.AppendLine("  fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+        if (go.GetComponent<Rigidbody>() is Rigidbody body) s.AppendLine("  velocity " + body.velocity);
+        if (go.GetComponent<Rigidbody2D>() is Rigidbody2D body2D) s.AppendLine("  velocity " + body2D.velocity);
         s.AppendLine("  components: " + string.Join(", ", go.GetComponents<Component>().Skip(1).Select(c => c.GetType().Name + Enabled(c))));
         var children = Enumerable.Range(0, go.transform.childCount).Select(i => go.transform.GetChild(i).gameObject);
         s.AppendLine("  children: " + string.Join(", ", children.Select(c => c.name + (c.activeSelf ? " (on)" : " (off)"))));

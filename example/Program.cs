@@ -9,6 +9,8 @@ static class Program
     {
         Host.Register();
         Engine.UsePrefsFile(Environment.GetEnvironmentVariable("PLAYERPREFS") ?? "playerprefs.txt");
+        // SEED makes a session repeatable: the same spawns, skins of background and tracks.
+        if (int.TryParse(Environment.GetEnvironmentVariable("SEED"), out int seed)) UnityEngine.Random.InitState(seed);
         Engine.LoadScene(args.Length > 0 ? int.Parse(args[0]) : 0);
         Engine.Step();
         string line;
