@@ -41,6 +41,17 @@ static class Game
         return GameObject.Find(name) ?? throw new Xunit.Sdk.XunitException(name + " never came");
     }
 
+    /// <summary>Completes levels 1 to last in a row through the Retry Panel's Next, then goes home.</summary>
+    public static void Complete(int last)
+    {
+        Do("call \"Main Camera\" StartGame 1");
+        for (int n = 1; n <= last; n++)
+        {
+            Assert.True(On("LvlsHolder/" + n));
+            Do("enter Player \"LvlsHolder/" + n + "/FinishLine\"", "wait 0.1", n < last ? "call \"Main Camera\" Restart" : "call \"Main Camera\" Home", "wait 0.1");
+        }
+    }
+
     /// <summary>Plays endless runs until the diamonds reach count, then goes home to the menu.</summary>
     public static void Earn(int count)
     {

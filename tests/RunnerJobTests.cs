@@ -32,12 +32,7 @@ public class RunnerJobTests
         Assert.True(Get<Button>("Lvl 1").interactable && !On("Lvl 1/Locked"));
         Assert.True(!Get<Button>("Lvl 2").interactable && On("Lvl 2/Locked"));
         Assert.True(On("Extreme Level/Locked"));
-        Do("call \"Main Camera\" StartGame 1");
-        for (int n = 1; n <= 16; n++)
-        {
-            Assert.True(On("LvlsHolder/" + n));
-            Do("enter Player \"LvlsHolder/" + n + "/FinishLine\"", "wait 0.1", n < 16 ? "call \"Main Camera\" Restart" : "call \"Main Camera\" Home", "wait 0.1");
-        }
+        Complete(16);
         Assert.Equal(17, Pref("LvlUnlocked"));
         Assert.True(Get<Button>("Lvl 16").interactable && Get<Button>("Extreme Level").interactable && !On("Extreme Level/Locked"));
         NoExceptions();
@@ -309,13 +304,13 @@ public class RunnerJobTests
         Assert.Equal("HexagonCube(Clone)", Find("Box").transform.parent.name);
         Do("call \"Main Camera\" StartGame 1", "wait 0.5");
         Assert.Null(Find("Boost Particles").transform.parent);
-        float angle = Find("BoostFx").transform.eulerAngles.z, offset = Get<BgCubes>("BgObj").speed, level = Find("LvlsHolder/1").transform.position.x;
+        float angle = Find("BoostFx").transform.rotation.z, offset = Get<BgCubes>("BgObj").speed, level = Find("LvlsHolder/1").transform.position.x;
         Do("wait 1");
-        Assert.NotEqual(angle, Find("BoostFx").transform.eulerAngles.z);
+        Assert.NotEqual(angle, Find("BoostFx").transform.rotation.z);
         Assert.InRange(Get<BgCubes>("BgObj").speed - offset, 0.12f, 0.13f);
         Assert.InRange(level - Find("LvlsHolder/1").transform.position.x, 8.5f, 9.5f);
         Assert.Equal("Camera", Find("Spectrum").transform.parent.name);
-        Assert.True(Vector3.Distance(new Vector3(0, -3, 10), Find("Spectrum").transform.position) < 0.01f);
+        Assert.True((Find("Spectrum").transform.position - new Vector3(0, -3, 10)).magnitude < 0.01f);
         Do("wait 1", "call \"Main Camera\" Continue");
         while (!On("LvlsHolder/1/Section")) Engine.Step();
         Engine.Step();

@@ -8,14 +8,6 @@ using static Game;
 /// <summary>The rules that the runner's jobs rest on, where a fault would hide behind a passing job.</summary>
 public class LevelRuleTests
 {
-    /// <summary>Completes levels 1 to last in a row through the Retry Panel's Next, then goes home.</summary>
-    static void Complete(int last)
-    {
-        Do("call \"Main Camera\" StartGame 1");
-        for (int n = 1; n <= last; n++)
-            Do("enter Player \"LvlsHolder/" + n + "/FinishLine\"", "wait 0.1", n < last ? "call \"Main Camera\" Restart" : "call \"Main Camera\" Home", "wait 0.1");
-    }
-
     [Fact]
     public void LvlUnlockedNeverFallsWhenAnEarlierLevelIsReplayed()
     {
