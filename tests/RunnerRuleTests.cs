@@ -235,6 +235,17 @@ public class ObstacleRuleTests
     }
 
     [Fact]
+    public void TheUfoCompletesTheLevelAtTheFinishLine()
+    {
+        Section();
+        Do("wait 1.5", "hit Player \"UFO Plane\"", "wait 1.2", "hit \"UFO Plane\" \"LvlsHolder/1/FinishLine\"", "wait 0.1");
+        Assert.Null(GameObject.Find("UFO Plane"));
+        Assert.Equal("Level Complete", Text("Retry Panel/Title"));
+        Assert.Equal((2, 1), (Pref("LvlUnlocked"), Pref("RestartNext")));
+        NoExceptions();
+    }
+
+    [Fact]
     public void APortalRemovesCubes()
     {
         Launch(seed: 3);
