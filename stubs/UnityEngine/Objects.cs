@@ -145,7 +145,7 @@ namespace UnityEngine
                 if (isEnabled == value) return;
                 isEnabled = value;
                 if (!value) enableSent = false;
-                else if (gameObject != null) Engine.ActiveChanged(gameObject);
+                else if (gameObject != null && gameObject.activeInHierarchy) Engine.ActiveChanged(gameObject);
             }
         }
     }
