@@ -132,7 +132,7 @@ public static class Host
         var s = new StringBuilder();
         s.AppendLine(Path(go) + ": " + (go.activeSelf ? "on" : "off") + (go.activeInHierarchy ? "" : " (inactive in the hierarchy)") + ", tag " + go.tag + ", at " + go.transform.position);
         if (go.GetComponent<Text>() is Text text) s.AppendLine("  text \"" + text.text + "\"");
-        if (go.GetComponent<Image>() is Image image) s.AppendLine("  fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+        if (go.GetComponent<Image>() is Image image) s.AppendLine("  fill " + Fill(image));
         if (go.GetComponent<Rigidbody>() is Rigidbody body) s.AppendLine("  velocity " + body.velocity);
         if (go.GetComponent<Rigidbody2D>() is Rigidbody2D body2D) s.AppendLine("  velocity " + body2D.velocity);
         s.AppendLine("  components: " + string.Join(", ", go.GetComponents<Component>().Skip(1).Select(c => c.GetType().Name + Enabled(c))));
@@ -150,13 +150,15 @@ public static class Host
         _ => "",
     };
 
+    static string Fill(Image image) => image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
+
     static string Ui()
     {
         var s = new StringBuilder();
         foreach (GameObject go in Engine.Objects.Where(o => o.activeInHierarchy))
         {
             if (go.GetComponent<Text>() is Text text) s.AppendLine(Path(go) + ": \"" + text.text + "\"");
-            if (go.GetComponent<Image>() is Image image) s.AppendLine(Path(go) + ": fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+            if (go.GetComponent<Image>() is Image image) s.AppendLine(Path(go) + ": fill " + Fill(image));
         }
         return s.ToString();
     }
