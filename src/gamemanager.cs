@@ -483,10 +483,12 @@ public class gamemanager : MonoBehaviour {
        
        	public void Home(){
        			// LoadLevel completes at the end of the frame, so the lines after it still run in
-       			// this scene. Restart 0 makes the reloaded scene show the main menu.
+       			// this scene. Restart 0 makes the reloaded scene show the main menu, and RestartNext 0
+       			// keeps a level left complete from advancing a later Restart.
        			Application.LoadLevel( Application.loadedLevel);
        			Time.timeScale = 1;
                	PlayerPrefs.SetInt ("Restart", 0);
+               	PlayerPrefs.SetInt ("RestartNext", 0);
        	}
        
         public void Restart(){

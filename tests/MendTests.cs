@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-/// <summary>The five slips of the first commit that stopped a job (each failed before its mend).</summary>
+/// <summary>The slips of the first commit that stopped a job (each failed before its mend).</summary>
 public class MendTests
 {
     [Fact]
@@ -69,6 +69,20 @@ public class MendTests
         Assert.Equal(0, Time.timeScale);
         Assert.False(Get<PlayerMovement>("Player").enabled);
         Assert.Contains(Engine.Lines, l => l.Contains("ESCAPE"));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void RetryAfterHomeFromACompletedLevelReplaysTheEndlessRun()
+    {
+        Launch();
+        Complete(1);
+        Do("call \"Main Camera\" StartGame 0");
+        WaitFor("Circle3D(Clone)");
+        Do("enter Player \"Circle3D(Clone)/Obstacle\"", "wait 0.1", "call \"Main Camera\" Restart", "wait 0.1");
+        Assert.True(On("GUI Settings/Score"));
+        Assert.DoesNotContain(Enumerable.Range(1, 16), n => On("LvlsHolder/" + n));
+        Assert.Equal(0, Pref("LvlSelected"));
         NoExceptions();
     }
 }
