@@ -28,10 +28,12 @@ static class Build
         return go;
     }
 
-    public static Texture2D[] Blank(int count)
+    /// <summary>Blank textures named after their array and index ("Robot 0", "Robot 1", …), so that an
+    /// animation can be told from a still.</summary>
+    public static Texture2D[] Blank(string name, int count)
     {
         var textures = new Texture2D[count];
-        for (int i = 0; i < count; i++) textures[i] = new Texture2D(1, 1) { name = "blank" };
+        for (int i = 0; i < count; i++) textures[i] = new Texture2D(1, 1) { name = name + " " + i };
         return textures;
     }
 

@@ -13,7 +13,7 @@ static class GameAssets
                 .With<TexAnimHandler>(RunnerScene.Skins));
             foreach (string name in new[] { "EyeClone", "Player2" })
                 Prefab(Obj(name, tag: "Player").With<Rigidbody>().With<BoxCollider>().With<MeshRenderer>().With<Animator>()
-                    .With<PlayerMovement>().With<TexAnimHandler>(RunnerScene.Skins));
+                    .With<PlayerMovement>(p => p.EvilLaugh = Clip("EvilLaugh", 1)).With<TexAnimHandler>(RunnerScene.Skins));
 
             GameObject crash = Obj("CrashParticles").With<DestroyObjectSec>();
             Obj("Obstacle", crash, on: false, tag: "Obstacle").Add<BoxCollider>();

@@ -130,11 +130,25 @@ public static class Host
     static string Show(GameObject go)
     {
         var s = new StringBuilder();
-        s.AppendLine(Path(go) + ": " + (go.activeSelf ? "on" : "off") + (go.activeInHierarchy ? "" : " (inactive in the hierarchy)") + ", tag " + go.tag + ", at " + go.transform.position);
+        s.AppendLine(Path(go) + ": " + (go.activeSelf ? "on" : "off") + (go.activeInHierarchy ? "" : " (inactive in the hierarchy)") + ", tag " + go.tag + ", at " + go.transform.position + ", rotation " + go.transform.eulerAngles);
         if (go.GetComponent<Text>() is Text text) s.AppendLine("  text \"" + text.text + "\"");
-        if (go.GetComponent<Image>() is Image image) s.AppendLine("  fill " + Fill(image));
+        if (go.GetComponent<Image>() is Image image) s.AppendLine("  fill " + Fill(image) + ", colour " + image.color);
+        if (go.GetComponent<Button>() is Button button) s.AppendLine(button.interactable ? "  interactable" : "  not interactable");
         if (go.GetComponent<Rigidbody>() is Rigidbody body) s.AppendLine("  velocity " + body.velocity);
         if (go.GetComponent<Rigidbody2D>() is Rigidbody2D body2D) s.AppendLine("  velocity " + body2D.velocity);
+        if (go.GetComponent<Renderer>() is Renderer renderer)
+        {
+            Material m = renderer.material;
+            s.AppendLine("  material \"" + m.name + "\", texture " + (m.mainTexture == null ? "none" : "\"" + m.mainTexture.name + "\"") + ", offset " + m.mainTextureOffset
+                + ", colour " + (renderer is SpriteRenderer sprite ? sprite.color : m.color));
+        }
+        if (go.GetComponent<AudioSource>() is AudioSource audio)
+        {
+            s.AppendLine("  clip " + (audio.clip == null ? "none" : "\"" + audio.clip.name + "\"") + (audio.loop ? ", loop" : ", once") + ", pitch " + Decimal(audio.pitch) + ", volume " + Decimal(audio.volume));
+            s.AppendLine("  played: " + string.Join(", ", audio.played.Select(c => c.name)));
+        }
+        if (go.GetComponent<Animator>() is Animator animator) s.AppendLine("  triggers: " + string.Join(", ", animator.triggers));
+        if (go.GetComponent<CameraFilterPack_Blur_Bloom>() is CameraFilterPack_Blur_Bloom bloom) s.AppendLine("  bloom Amount " + Decimal(bloom.Amount) + ", Glow " + Decimal(bloom.Glow));
         s.AppendLine("  components: " + string.Join(", ", go.GetComponents<Component>().Skip(1).Select(c => c.GetType().Name + Enabled(c))));
         var children = Enumerable.Range(0, go.transform.childCount).Select(i => go.transform.GetChild(i).gameObject);
         s.AppendLine("  children: " + string.Join(", ", children.Select(c => c.name + (c.activeSelf ? " (on)" : " (off)"))));
@@ -150,11 +164,13 @@ public static class Host
         _ => "",
     };
 
-    static string Fill(Image image) => image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
+    static string Fill(Image image) => Decimal(image.fillAmount);
+    static string Decimal(float value) => value.ToString("0.00", CultureInfo.InvariantCulture);
 
     static string Ui()
     {
         var s = new StringBuilder();
+        s.AppendLine("time scale " + Decimal(Time.timeScale) + ", listener volume " + Decimal(AudioListener.volume));
         foreach (GameObject go in Engine.Objects.Where(o => o.activeInHierarchy))
         {
             if (go.GetComponent<Text>() is Text text) s.AppendLine(Path(go) + ": \"" + text.text + "\"");

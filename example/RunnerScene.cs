@@ -17,7 +17,7 @@ static class RunnerScene
         Obj("Camera", camera);
 
         Obj("Player", tag: "Player", x: -1.1f, y: 0.5f, z: 2).With<Rigidbody>().With<BoxCollider>().With<MeshRenderer>()
-            .With<Animator>(a => a.enabled = false).With<PlayerMovement>(p => p.enabled = false).With<TexAnimHandler>(Skins);
+            .With<Animator>(a => a.enabled = false).With<PlayerMovement>(p => { p.enabled = false; p.EvilLaugh = Clip("EvilLaugh", 1); }).With<TexAnimHandler>(Skins);
 
         Obj("BoostFx", Obj("Boost"), on: false).Add<AutomaticRotare>();
         Obj("MusicCube(Clone)", tag: "Floor", y: -2, z: 2).With<Rigidbody>(r => r.useGravity = false).With<BoxCollider>()
@@ -27,10 +27,10 @@ static class RunnerScene
         foreach (string bg in new[] { "Bg_1", "ColorBG", "Bg Dots", "BgObj" })
             Obj(bg).With<MeshRenderer>().Add<BgCubes>(b =>
             {
-                if (bg == "ColorBG") b.ColorBgs = Blank(3);
+                if (bg == "ColorBG") b.ColorBgs = Blank("ColorBgs", 3);
                 if (bg != "BgObj") return;
                 b.startCol = new[] { new Color(0.2f, 0.8f, 1), new Color(1, 0.3f, 0.8f) };
-                b.BgsObj = Blank(2);
+                b.BgsObj = Blank("BgsObj", 2);
                 b.scroll = true;
             });
 
@@ -66,13 +66,13 @@ static class RunnerScene
 
     public static void Skins(TexAnimHandler t)
     {
-        t.Robot = Blank(3);
-        t.EvilRobot = Blank(5);
-        t.EyeTexures = Blank(7);
-        t.SmileTexures = Blank(2);
-        t.Alein = Blank(6);
-        t.EvilSkull = Blank(2);
-        t.Zombie = Blank(2);
+        t.Robot = Blank("Robot", 3);
+        t.EvilRobot = Blank("EvilRobot", 5);
+        t.EyeTexures = Blank("EyeTexures", 7);
+        t.SmileTexures = Blank("SmileTexures", 2);
+        t.Alein = Blank("Alein", 6);
+        t.EvilSkull = Blank("EvilSkull", 2);
+        t.Zombie = Blank("Zombie", 2);
     }
 
     /// <summary>Level 1's second child: the gate with its portal and electricity, a charger, a robot
@@ -91,7 +91,7 @@ static class RunnerScene
         Obj("Roboto(Clone)", section, tag: "Cubes2", x: 120).With<Rigidbody>().With<BoxCollider>().With<EnemyMovement>()
             .Add<PositionStart>(p => { p.min = 0.2f; p.max = 1.5f; });
 
-        GameObject ufo = Obj("UFO Plane", section, x: 130, y: 1).With<UfoAnimate>(u => u.Ufo = Blank(7)).With<MeshRenderer>()
+        GameObject ufo = Obj("UFO Plane", section, x: 130, y: 1).With<UfoAnimate>(u => u.Ufo = Blank("Ufo", 7)).With<MeshRenderer>()
             .With<CapsuleCollider>(c => c.enabled = false);
         GameObject teleport = Obj("UfoTeleport", ufo).With<SpriteRenderer>().With<BoxCollider>();
         Obj("Suck", teleport).Add<ParticleSystem>();

@@ -169,6 +169,7 @@ public class RunnerJobTests
         Assert.Equal(score, Pref("HighScore"));
         Assert.Equal("Best " + score, Text("HighScorePanel/Best"));
         Assert.True(Get<AudioSource>("Main Camera").pitch < 1 && Get<AudioSource>("Main Camera").volume < 1);
+        Assert.True(Played("EvilLaugh") && Played("Crash Hit"));
         Assert.Contains(Engine.Lines, l => l.StartsWith("[ad]"));
         Do("key Space", "wait 0.1");
         Assert.True(On("Retry Panel"));

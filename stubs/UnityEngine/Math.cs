@@ -81,6 +81,19 @@ namespace UnityEngine
 
         public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
+        /// <summary>The angles that Euler turns back into this rotation, each in 0..360.</summary>
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                double ax = Math.Asin(Math.Max(-1, Math.Min(1, -2 * (y * z - w * x))));
+                double ay = Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+                double az = Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+                float Degrees(double radians) => (float)((radians * 180 / Math.PI % 360 + 360) % 360);
+                return new Vector3(Degrees(ax), Degrees(ay), Degrees(az));
+            }
+        }
+
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {
             t = Mathf.Clamp01(t);
@@ -115,6 +128,8 @@ namespace UnityEngine
             t = Mathf.Clamp01(t);
             return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
         }
+
+        public override string ToString() => $"RGBA({r:0.00}, {g:0.00}, {b:0.00}, {a:0.00})";
     }
 
     public static class Mathf
