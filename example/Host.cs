@@ -139,12 +139,12 @@ public static class Host
         if (go.GetComponent<Renderer>() is Renderer renderer)
         {
             Material m = renderer.material;
-            s.AppendLine("  material \"" + m.name + "\", texture " + (m.mainTexture == null ? "none" : "\"" + m.mainTexture.name + "\"") + ", offset " + m.mainTextureOffset
+            s.AppendLine("  material \"" + m.name + "\", texture " + Named(m.mainTexture) + ", offset " + m.mainTextureOffset
                 + ", colour " + (renderer is SpriteRenderer sprite ? sprite.color : m.color));
         }
         if (go.GetComponent<AudioSource>() is AudioSource audio)
         {
-            s.AppendLine("  clip " + (audio.clip == null ? "none" : "\"" + audio.clip.name + "\"") + (audio.loop ? ", loop" : ", once") + ", pitch " + Decimal(audio.pitch) + ", volume " + Decimal(audio.volume));
+            s.AppendLine("  clip " + Named(audio.clip) + (audio.loop ? ", loop" : ", once") + ", pitch " + Decimal(audio.pitch) + ", volume " + Decimal(audio.volume));
             s.AppendLine("  played: " + string.Join(", ", audio.played.Select(c => c.name)));
         }
         if (go.GetComponent<Animator>() is Animator animator) s.AppendLine("  triggers: " + string.Join(", ", animator.triggers));
@@ -166,6 +166,7 @@ public static class Host
 
     static string Fill(Image image) => Decimal(image.fillAmount);
     static string Decimal(float value) => value.ToString("0.00", CultureInfo.InvariantCulture);
+    static string Named(UnityEngine.Object asset) => asset == null ? "none" : "\"" + asset.name + "\"";
 
     static string Ui()
     {
