@@ -50,7 +50,7 @@ public class PlayerMovement : MonoBehaviour
 
             Quaternion startRotation = Camera.main.transform.rotation;
 
-            Camera.main.transform.rotation = Quaternion.Lerp(startRotation, Quaternion.Euler(new Vector3(0, 0, 360)), Time.time*3);
+            Camera.main.transform.rotation = Quaternion.Lerp(startRotation, Quaternion.Euler(new Vector3(0, 0, 360)), Time.deltaTime*3);
 
         }
     }
@@ -391,7 +391,7 @@ public class PlayerMovement : MonoBehaviour
                     }
                     else if (Life == 2)
                     {
-                        GameObject.Find("2").gameObject.SetActive(false);
+                        GameObject.Find("Power Bar").transform.FindChild("2").gameObject.SetActive(false);
                         Instantiate(Resources.Load("ExplodeFx") as GameObject, transform.position, transform.rotation);
                         GameObject.Find("Main Camera").GetComponent<AudioSource>().PlayOneShot(Resources.Load("Point 8Bit") as AudioClip);
                         GameObject.Find("Main Camera").GetComponent<AudioSource>().PlayOneShot(Resources.Load("Drop") as AudioClip);
@@ -506,7 +506,7 @@ public class PlayerMovement : MonoBehaviour
 
                     if (Life == 2)
                     {
-                        GameObject.Find("2").gameObject.SetActive(false);
+                        GameObject.Find("Power Bar").transform.FindChild("2").gameObject.SetActive(false);
                         Instantiate(Resources.Load("ExplodeFx") as GameObject, transform.position, transform.rotation);
                         GameObject.Find("Main Camera").GetComponent<AudioSource>().PlayOneShot(Resources.Load("Point 8Bit") as AudioClip);
                         GameObject.Find("Main Camera").GetComponent<AudioSource>().PlayOneShot(Resources.Load("Drop") as AudioClip);

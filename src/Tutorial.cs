@@ -19,6 +19,7 @@ public class Tutorial : MonoBehaviour
         if (text.GetComponent<Text>().text == string.Empty || text.GetComponent<Text>().text == "Enjoy!")
         {
             GetComponent<Animator>().enabled = true;
+            GameObject.Find("Player").GetComponent<Animator>().enabled = true;
             GameObject.Find("Main Menu").transform.FindChild("Tutorial").GetComponent<Animator>().SetTrigger("On");
             text.GetComponent<Text>().text = "i'm Mr . Dubstep";
             GameObject.Find("Main Camera").GetComponent<Animator>().SetTrigger("Skins");

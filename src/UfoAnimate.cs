@@ -188,7 +188,7 @@ public class UfoAnimate : MonoBehaviour {
         else
         {            
             // Holding only lifts below y 2.8, and the lift aims at 2.85.
-            if (Input.GetMouseButton(0).Equals(true) && transform.position.y < 2.8f)
+            if (Input.GetMouseButton(0).Equals(true) && transform.position.y < 2.8f && Input.mousePosition.y > Screen.height / 6)
             {
                 // Ignores presses in the bottom sixth of the screen, e.g. below 180 px at a height
                 // of 1080.

@@ -26,7 +26,7 @@ public class portal : MonoBehaviour {
 			}
 		} else if (gameObject.name == "Portal 1") {
 			//Shutdown lazer
-			if (col.gameObject.name == "Player") {
+			if (col.gameObject.name == "Player" && !pressed) {
 			
 					// While pressed is true, Update keeps easing the waveform end down to y -1.35.
 					pressed = true;
