@@ -187,17 +187,13 @@ public class UfoAnimate : MonoBehaviour {
         }
         else
         {            
-            // Holding only lifts below y 2.8, and the lift aims at 2.85.
+            // Holding only lifts below y 2.8, and the lift aims at 2.85. Presses in the bottom sixth
+            // of the screen (below 180 px at a height of 1080) are ignored, as if not held.
             if (Input.GetMouseButton(0).Equals(true) && transform.position.y < 2.8f && Input.mousePosition.y > Screen.height / 6)
             {
-                // Ignores presses in the bottom sixth of the screen, e.g. below 180 px at a height
-                // of 1080.
-                if (Input.mousePosition.y > Screen.height / 6)
-                {
-                    StartEngine = true;
-                    transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(new Vector3(95, 270, 90)), Time.deltaTime );
-                    transform.position = Vector3.Lerp(transform.position, new Vector3(transform.position.x, 2.85f, transform.position.z), Time.deltaTime * 2.75f);
-                }
+                StartEngine = true;
+                transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(new Vector3(95, 270, 90)), Time.deltaTime );
+                transform.position = Vector3.Lerp(transform.position, new Vector3(transform.position.x, 2.85f, transform.position.z), Time.deltaTime * 2.75f);
             }
 
             else if (StartEngine.Equals(true))
