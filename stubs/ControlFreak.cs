@@ -1,4 +1,4 @@
-// Stand-in for the touch-control kit (CFInput, TouchController, TouchZone, TouchCoordSys): there is no
+// Stand-in for the touch-control kit (CFInput, TouchController, TouchZone): there is no
 // touch screen here, so the host presses and releases a controller's zones, and keys and virtual
 // buttons come from the engine stand-in's input (Engine.PressKey / PressButton).
 using UnityEngine;
@@ -8,8 +8,6 @@ public static class CFInput
     public static bool GetKeyDown(KeyCode key) => Engine.pressed.Contains(key);
     public static bool GetButtonDown(string buttonName) => Engine.pressed.Contains(buttonName);
 }
-
-public enum TouchCoordSys { LEFT_BOTTOM }
 
 public class TouchController : MonoBehaviour
 {
@@ -32,11 +30,4 @@ public class TouchZone
     public bool UniPressed() => pressFrame > 0 && Engine.frame >= pressFrame && Engine.frame < releaseFrame;
     public bool JustUniPressed() => pressFrame > 0 && Engine.frame == pressFrame;
     public bool JustTapped() => Engine.frame == releaseFrame && (releaseFrame - pressFrame) / 60f < TapTime;
-
-    // No touch coordinates reach this stand-in, so positions and drags are zero.
-    public Vector2 GetUniStartPos(TouchCoordSys cs) => Vector2.zero;
-    public Vector2 GetTapPos() => Vector2.zero;
-    public Vector2 GetMultiPos() => Vector2.zero;
-    public Vector2 GetMultiDragDelta(bool relative = false) => Vector2.zero;
-    public float GetMultiTouchDuration() => 0;
 }
