@@ -1,7 +1,7 @@
 using UnityEngine;
 using deVoid.Utils;
 using UnityEngine.UI;
-using InputSimulatorStuff;
+using WindowsInput;
 
 
 public class PlayerPower : MonoBehaviour

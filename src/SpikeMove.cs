@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using InputSimulatorStuff;
+using WindowsInput;
 using UnityStandardAssets.CrossPlatformInput;
 
 public class SpikeMove : MonoBehaviour
