@@ -20,22 +20,22 @@ public class PlayerPower : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("GameOver") == 0)
         {
-            bool[] moo = FindObjectOfType<TexAnimHandler>().Powers;
+            bool[] powers = FindObjectOfType<TexAnimHandler>().Powers;
 
-            Fire = moo[0];
-            Beam = moo[1];
-            Eye = moo[2];
-            Life = moo[3];
-            Ufo = moo[4];
-            SlowMo = moo[5];
-            Skull = moo[6];
+            Fire = powers[0];
+            Beam = powers[1];
+            Eye = powers[2];
+            Life = powers[3];
+            Ufo = powers[4];
+            SlowMo = powers[5];
+            Skull = powers[6];
 
             if (Camera.main.GetComponent<gamemanager>().GameStarted && Eye == true)
             {
-                GameObject[] ball = GameObject.FindGameObjectsWithTag("Player");
-                PlayerPrefs.SetInt("Life", ball.Length);
+                GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+                PlayerPrefs.SetInt("Life", players.Length);
 
-                if (ball.Length == 1)
+                if (players.Length == 1)
                 {
                     GameObject.Find("Power Bar").transform.FindChild("1").gameObject.SetActive(true);
                     GameObject.Find("Power Bar").transform.FindChild("2").gameObject.SetActive(false);
@@ -45,7 +45,7 @@ public class PlayerPower : MonoBehaviour
                     GameObject.Find("Power Bar").transform.FindChild("6").gameObject.SetActive(false);
                 }
                 else
-                if (ball.Length == 2)
+                if (players.Length == 2)
                 {
                     GameObject.Find("Power Bar").transform.FindChild("1").gameObject.SetActive(true);
                     GameObject.Find("Power Bar").transform.FindChild("2").gameObject.SetActive(true);
@@ -55,7 +55,7 @@ public class PlayerPower : MonoBehaviour
                     GameObject.Find("Power Bar").transform.FindChild("6").gameObject.SetActive(false);
                 }
                 else
-                if (ball.Length == 3)
+                if (players.Length == 3)
                 {
                     GameObject.Find("Power Bar").transform.FindChild("1").gameObject.SetActive(true);
                     GameObject.Find("Power Bar").transform.FindChild("2").gameObject.SetActive(true);
@@ -65,7 +65,7 @@ public class PlayerPower : MonoBehaviour
                     GameObject.Find("Power Bar").transform.FindChild("6").gameObject.SetActive(false);
                 }
                 else
-                if (ball.Length == 4)
+                if (players.Length == 4)
                 {
                     GameObject.Find("Power Bar").transform.FindChild("1").gameObject.SetActive(true);
                     GameObject.Find("Power Bar").transform.FindChild("2").gameObject.SetActive(true);
@@ -75,7 +75,7 @@ public class PlayerPower : MonoBehaviour
                     GameObject.Find("Power Bar").transform.FindChild("6").gameObject.SetActive(false);
                 }
                 else
-                if (ball.Length == 5)
+                if (players.Length == 5)
                 {
                     GameObject.Find("Power Bar").transform.FindChild("1").gameObject.SetActive(true);
                     GameObject.Find("Power Bar").transform.FindChild("2").gameObject.SetActive(true);
@@ -85,7 +85,7 @@ public class PlayerPower : MonoBehaviour
                     GameObject.Find("Power Bar").transform.FindChild("6").gameObject.SetActive(false);
                 }
                 else
-                if (ball.Length == 6)
+                if (players.Length == 6)
                 {
                     GameObject.Find("Power Bar").transform.FindChild("1").gameObject.SetActive(true);
                     GameObject.Find("Power Bar").transform.FindChild("2").gameObject.SetActive(true);

@@ -20,12 +20,12 @@ public class PositionSpectrum : MonoBehaviour
     {
         yield return new WaitForSeconds(0.2f);
 
-        Vector3 soldierPosition = new Vector3(0, -3f, 10f);
+        Vector3 spectrumPosition = new Vector3(0, -3f, 10f);
         Vector3 spectrumScale = new Vector3(1.5f, 3f, 1f);
 
         Transform spectrum = GameObject.Find("Spectrum").transform;
 
-        spectrum.transform.position = soldierPosition;
+        spectrum.transform.position = spectrumPosition;
         spectrum.transform.localScale = spectrumScale;
     }
 }

@@ -25,19 +25,19 @@ public class Spectrum : MonoBehaviour
         
         if(rand == 0 || rand == 1)
         {
-            GameObject Tutorial = (GameObject)Instantiate((GameObject)Resources.Load("MusicCube"), new Vector3(27.5f, -2.0f, 2), Quaternion.identity);
-            Tutorial.GetComponent<DestroyObjectSec>().enabled = true;
+            GameObject Platform = (GameObject)Instantiate((GameObject)Resources.Load("MusicCube"), new Vector3(27.5f, -2.0f, 2), Quaternion.identity);
+            Platform.GetComponent<DestroyObjectSec>().enabled = true;
         }
         else
         if (rand == 2)
         {
-            GameObject Tutorial = (GameObject)Instantiate((GameObject)Resources.Load("MusicCubeTop2"), new Vector3(27.5f, -1.25f, 2), Quaternion.identity);
-            Tutorial.GetComponent<DestroyObjectSec>().enabled = true;
+            GameObject Platform = (GameObject)Instantiate((GameObject)Resources.Load("MusicCubeTop2"), new Vector3(27.5f, -1.25f, 2), Quaternion.identity);
+            Platform.GetComponent<DestroyObjectSec>().enabled = true;
         }
         else
         {
-            GameObject Tutorial = (GameObject)Instantiate((GameObject)Resources.Load("MusicCubeTop"), new Vector3(27.5f, -1.25f, 2), Quaternion.identity);
-            Tutorial.GetComponent<DestroyObjectSec>().enabled = true;
+            GameObject Platform = (GameObject)Instantiate((GameObject)Resources.Load("MusicCubeTop"), new Vector3(27.5f, -1.25f, 2), Quaternion.identity);
+            Platform.GetComponent<DestroyObjectSec>().enabled = true;
         }
     }
 
