@@ -120,14 +120,14 @@ public class BoostAI : MonoBehaviour {
         if(col.gameObject.tag == "Floor" && down)
         {
             GameObject crashFX = Instantiate(Resources.Load("CrashParticles") as GameObject,
-             new Vector3(transform.position.x, transform.position.y, transform.position.z),
+             transform.position,
             Quaternion.Euler(new Vector3(0, 0, 180))) as GameObject;
 
             crashFX.transform.FindChild("Obstacle").gameObject.SetActive(true);
 
-            GameObject eqBomb = Instantiate(Resources.Load("EqulizerBomb") as GameObject,
+            Instantiate(Resources.Load("EqulizerBomb") as GameObject,
             new Vector3(transform.position.x, -2, 3),
-            Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
+            Quaternion.Euler(new Vector3(0, 0, 0)));
 
             Destroy(gameObject);
         }
@@ -137,7 +137,7 @@ public class BoostAI : MonoBehaviour {
         if(col.gameObject.name == "Player") { 
             if(col.gameObject.GetComponent<PlayerMovement>().Life == 2)
             {
-                GameObject.Find("Heart 2").gameObject.SetActive(false);
+                GameObject.Find("Heart 2").SetActive(false);
                 Instantiate(Resources.Load("ExplodeFx") as GameObject, transform.position, transform.rotation);
                 GameObject.Find("Main Camera").GetComponent<AudioSource>().PlayOneShot(Resources.Load("Point 8Bit") as AudioClip);
                 GameObject.Find("Main Camera").GetComponent<AudioSource>().PlayOneShot(Resources.Load("Drop") as AudioClip);

@@ -38,7 +38,7 @@ public class Countdown : MonoBehaviour {
         // Spectrum is switched off once 95% of the clip's float duration has passed.
         if (timer > 0.95f)
         {
-            FindObjectOfType<Spectrum>().GetComponent<Spectrum>().enabled = false;
+            FindObjectOfType<Spectrum>().enabled = false;
         }
     }
 

@@ -31,9 +31,9 @@ public class EndMousePosition : MonoBehaviour {
             // so the line follows them as they move.
             transform.parent.parent.transform.FindChild("Line Renderer").GetComponent<LineDots>().enabled = false;
             GameObject.Find("BallOther").transform.FindChild("Line Renderer").GetComponent<LineRenderer>().SetPosition(0, GameObject.Find("BallOther").transform.position);
-            GameObject.Find("BallOther").transform.FindChild("Line Renderer").GetComponent<LineRenderer>().SetPosition(1, transform.parent.parent.gameObject.transform.position);
-            transform.parent.parent.gameObject.transform.FindChild("Line Renderer").gameObject.GetComponent<LineRenderer>().SetPosition(0, transform.parent.parent.gameObject.transform.position);
-            transform.parent.parent.gameObject.transform.FindChild("Line Renderer").gameObject.GetComponent<LineRenderer>().SetPosition(1, GameObject.Find("BallOther").transform.position);
+            GameObject.Find("BallOther").transform.FindChild("Line Renderer").GetComponent<LineRenderer>().SetPosition(1, transform.parent.parent.position);
+            transform.parent.parent.FindChild("Line Renderer").GetComponent<LineRenderer>().SetPosition(0, transform.parent.parent.position);
+            transform.parent.parent.FindChild("Line Renderer").GetComponent<LineRenderer>().SetPosition(1, GameObject.Find("BallOther").transform.position);
 
         }
 	}
@@ -67,18 +67,18 @@ public class EndMousePosition : MonoBehaviour {
             otherBall.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
             transform.parent.parent.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
 
-            Vector2 force = (otherBall.transform.position - transform.parent.parent.gameObject.transform.position).normalized;
+            Vector2 force = (otherBall.transform.position - transform.parent.parent.position).normalized;
 
             transform.parent.parent.gameObject.GetComponent<Rigidbody2D>().AddForce(force * 0.013f);
 
-            Vector2 force2 = (transform.parent.parent.gameObject.transform.position - otherBall.transform.position).normalized;
+            Vector2 force2 = (transform.parent.parent.position - otherBall.transform.position).normalized;
 
             otherBall.GetComponent<Rigidbody2D>().AddForce(force2 * 0.0122f);
 
 
             otherBall.transform.FindChild("BallCollider").GetComponent<CircleCollider2D>().enabled = true;
 
-            transform.parent.parent.gameObject.transform.FindChild("BallCollider").GetComponent<CircleCollider2D>().enabled = true;
+            transform.parent.parent.FindChild("BallCollider").GetComponent<CircleCollider2D>().enabled = true;
 
             // Untagged so this collider no longer counts as a BallCollider in CollideCircles.
             otherBall.transform.FindChild("BallCollider").gameObject.tag = "Untagged";

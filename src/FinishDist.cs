@@ -14,15 +14,15 @@ public class FinishDist : MonoBehaviour {
     void Update() {
         if (PlayerPrefs.GetInt("GameOver") == 0) {
             Vector2 A = new Vector2(GameObject.Find("Player").transform.position.x, 0);
-            Vector3 B = new Vector2(GameObject.Find("FinishLine").transform.position.x, 0);
+            Vector2 B = new Vector2(GameObject.Find("FinishLine").transform.position.x, 0);
 
             if (once) {
                 DistanceStart = Vector2.Distance(A, B);
                 once = false;
             }
 
-            var Dist = (Distance = Vector2.Distance(A, B)) * -1f / (DistanceStart - 1f) + 1f;
-            GetComponent<Image>().fillAmount = Dist;
+            Distance = Vector2.Distance(A, B);
+            GetComponent<Image>().fillAmount = Distance * -1f / (DistanceStart - 1f) + 1f;
         }
     }
 }

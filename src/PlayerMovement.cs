@@ -26,7 +26,7 @@ public class PlayerMovement : MonoBehaviour
 
     void Start()
     {
-        if (this.gameObject.transform.root.gameObject.name == "EyeClone(Clone)")
+        if (transform.root.name == "EyeClone(Clone)")
         {
             StartPos = transform.position.x;
         }
@@ -83,7 +83,7 @@ public class PlayerMovement : MonoBehaviour
         {
             boost = true;
             StartCoroutine("boostKillElectricity");
-            if (this.gameObject.transform.root.gameObject.name != "EyeClone(Clone)")
+            if (transform.root.name != "EyeClone(Clone)")
             {
                 GameObject.Find("Power Bar").GetComponent<Image>().fillAmount = GameObject.Find("Power Bar").GetComponent<Image>().fillAmount - 0.4f;
             }
@@ -242,7 +242,7 @@ public class PlayerMovement : MonoBehaviour
 			gameObject.tag = "Untagged";
             this.GetComponent<MeshRenderer>().enabled = false;
             this.GetComponent<BoxCollider>().enabled = false;
-            this.GetComponent<PlayerMovement>().enabled = false;
+            this.enabled = false;
         }
 
         if (col.gameObject.tag == "Floor")
@@ -441,7 +441,7 @@ public class PlayerMovement : MonoBehaviour
 
         if (col.gameObject.name == "UfoTeleport")
         {
-            this.GetComponent<PlayerMovement>().enabled = false;
+            this.enabled = false;
             this.GetComponent<Rigidbody>().useGravity = false;
             this.GetComponent<Rigidbody>().velocity = Vector3.zero;
             this.GetComponent<Rigidbody>().AddForce(Vector3.up * 3000 * Time.deltaTime * 10f);

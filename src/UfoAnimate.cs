@@ -189,14 +189,14 @@ public class UfoAnimate : MonoBehaviour {
         {            
             // Holding only lifts below y 2.8, and the lift aims at 2.85. Presses in the bottom sixth
             // of the screen (below 180 px at a height of 1080) are ignored, as if not held.
-            if (Input.GetMouseButton(0).Equals(true) && transform.position.y < 2.8f && Input.mousePosition.y > Screen.height / 6)
+            if (Input.GetMouseButton(0) && transform.position.y < 2.8f && Input.mousePosition.y > Screen.height / 6)
             {
                 StartEngine = true;
                 transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(new Vector3(95, 270, 90)), Time.deltaTime );
                 transform.position = Vector3.Lerp(transform.position, new Vector3(transform.position.x, 2.85f, transform.position.z), Time.deltaTime * 2.75f);
             }
 
-            else if (StartEngine.Equals(true))
+            else if (StartEngine)
             {
                 transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(new Vector3(75, 270, 90)), Time.deltaTime * 3);
                 transform.position = Vector3.Lerp(transform.position, new Vector3(transform.position.x, 0.25f, transform.position.z), Time.deltaTime * 1.5f);

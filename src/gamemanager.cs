@@ -43,11 +43,11 @@ public class gamemanager : MonoBehaviour {
 				if (GameObject.Find ("GUI Settings").transform.Find ("Main Menu")) {
 						// The tutorial is shown once, and the flag is set right away.
 						if (PlayerPrefs.GetInt ("Tutorial") == 0) {
-								GameObject.Find ("Main Menu").transform.FindChild ("Tutorial").transform.gameObject.SetActive (true);
+								GameObject.Find ("Main Menu").transform.FindChild ("Tutorial").gameObject.SetActive (true);
 								GameObject.Find("Player").GetComponent<Animator>().enabled =true; 
 								PlayerPrefs.SetInt ("Tutorial", 1);
 						} else if (PlayerPrefs.GetInt ("Restart") == 0) {
-								GameObject.Find ("Main Menu").transform.FindChild ("Tutorial").transform.gameObject.SetActive (false);
+								GameObject.Find ("Main Menu").transform.FindChild ("Tutorial").gameObject.SetActive (false);
 						}
 				}
 		
@@ -257,10 +257,10 @@ public class gamemanager : MonoBehaviour {
                 if (PlayerPrefs.GetInt ("GameOver") == 1) {
                        
 			if (GameObject.Find ("ProgressBar") != null) {
-				Destroy (GameObject.Find ("ProgressBar").gameObject);
+				Destroy (GameObject.Find ("ProgressBar"));
 			}
 			if (GameObject.Find ("Power Bar") != null) {
-				Destroy (GameObject.Find ("Power Bar").gameObject);
+				Destroy (GameObject.Find ("Power Bar"));
 			}
 			GameObject.Find ("GUI Settings").transform.FindChild ("Pause Button").gameObject.SetActive (false);
 
@@ -381,14 +381,13 @@ public class gamemanager : MonoBehaviour {
     public void Shoot() {
 
 
-                Vector3 Pos = new Vector3(GameObject.Find("Player").transform.position.x, GameObject.Find("Player").transform.position.y, GameObject.Find("Player").transform.position.z);
+                Vector3 Pos = GameObject.Find("Player").transform.position;
 								
                 // Image.fillAmount clamps to the 0–1 range, so a bar at 0.25 drops to 0, not to a
                 // negative value.
                 GameObject.Find("Power Bar").GetComponent<Image>().fillAmount = GameObject.Find("Power Bar").GetComponent<Image>().fillAmount - 0.32f;
                 GameObject shotObj = Instantiate(Resources.Load("Shot") as GameObject, Pos, Quaternion.Euler(new Vector3(90, 0, 0))) as GameObject;
-                Rigidbody rb = shotObj.GetComponent<Rigidbody>();
-                rb.AddForce(transform.right * 400);
+                shotObj.GetComponent<Rigidbody>().AddForce(transform.right * 400);
                 GameObject.Find("Main Camera").GetComponent<AudioSource>().PlayOneShot(Resources.Load("ShotSfx") as AudioClip, 0.8f);
                 GameObject.Find("Main Camera").GetComponent<AudioSource>().PlayOneShot(Resources.Load("Swoosh") as AudioClip);
 
@@ -417,7 +416,7 @@ public class gamemanager : MonoBehaviour {
         }
 
     public void ShowTutorial() {
-        GameObject.Find("Main Menu").transform.FindChild("Tutorial").transform.gameObject.SetActive(true);
+        GameObject.Find("Main Menu").transform.FindChild("Tutorial").gameObject.SetActive(true);
         GameObject.Find("Player").GetComponent<Animator>().enabled = true;
         GameObject.Find("Main Menu").transform.FindChild("Tutorial").GetComponent<Tutorial>().Next();
     }
@@ -463,14 +462,14 @@ public class gamemanager : MonoBehaviour {
  
         void GraphicsLow() {
 			PlayerPrefs.SetInt ("Graphics", 1);
-			CubesFx.gameObject.SetActive(false);
-			Cubes2DFx.gameObject.SetActive(true);
+			CubesFx.SetActive(false);
+			Cubes2DFx.SetActive(true);
         }
  
         void GraphicsHigh() {
 			PlayerPrefs.SetInt ("Graphics", 0);
-			CubesFx.gameObject.SetActive(true);
-			Cubes2DFx.gameObject.SetActive(false);
+			CubesFx.SetActive(true);
+			Cubes2DFx.SetActive(false);
                
         }
               
