@@ -4,8 +4,6 @@ public class DontDestroySetUP : MonoBehaviour {
 
     private static bool created = false;
 
-    private bool returnOther;
-
     void Awake()
     {
         // Only the first instance survives scene loads and resets Restart; later copies destroy
@@ -18,14 +16,8 @@ public class DontDestroySetUP : MonoBehaviour {
         }
         else
         {
-            returnOther = true;
             Destroy(gameObject);
 
         }
-
-        if (returnOther)
-        {
-            return;
-        }
-        }
+    }
 }
