@@ -20,9 +20,9 @@ public class Countdown : MonoBehaviour {
 
         PlayerPrefs.SetFloat("MusicDuration", timeAudio);
 
-        int timeAudio2 = (int)GameObject.Find("Main Camera").GetComponent<AudioSource>().clip.length;
+        int timeAudioInt = (int)GameObject.Find("Main Camera").GetComponent<AudioSource>().clip.length;
 
-        PlayerPrefs.SetInt("MusicDurationInt", timeAudio2);
+        PlayerPrefs.SetInt("MusicDurationInt", timeAudioInt);
 
 
     }
